@@ -18,7 +18,7 @@ namespace Microsoft.WindowsMobile.DirectX.Direct3D
     public enum Pool { SystemMemory }
     public enum LockFlags { None }
     [Flags]
-    public enum VertexFormats { None = 0, Position = 1, Diffuse = 2 }
+    public enum VertexFormats { Position = 1, Diffuse = 2 }
 
     public class PresentParameters
     {
