@@ -8,6 +8,10 @@ namespace Tests
 {
     public class PlayWithYourFriendsTests
     {
+        // The title after each move of Left, Right, Up, Down, Towards and Away in turn.
+        private static readonly string[] Titles =
+            { "X:-0.2 Y:1 Z:0", "X:0 Y:1 Z:0", "X:0 Y:1.2 Z:0", "X:0 Y:1 Z:0", "X:0 Y:1 Z:-0.2", "X:0 Y:1 Z:0" };
+
         private static void Run(Action<Form> test)
         {
             ProgramRunner.Run(typeof(GameForm).Assembly, test);
@@ -52,16 +56,11 @@ namespace Tests
         {
             Run(form =>
             {
-                string[][] moves =
+                string[] moves = { "Left", "Right", "Up", "Down", "Towards", "Away" };
+                for (int i = 0; i < moves.Length; i++)
                 {
-                    new[] { "Left", "X:-0.2 Y:1 Z:0" }, new[] { "Right", "X:0 Y:1 Z:0" },
-                    new[] { "Up", "X:0 Y:1.2 Z:0" }, new[] { "Down", "X:0 Y:1 Z:0" },
-                    new[] { "Towards", "X:0 Y:1 Z:-0.2" }, new[] { "Away", "X:0 Y:1 Z:0" },
-                };
-                foreach (string[] move in moves)
-                {
-                    ProgramRunner.Menu(form, move[0]).PerformClick();
-                    Assert.Equal(move[1], form.Text);
+                    ProgramRunner.Menu(form, moves[i]).PerformClick();
+                    Assert.Equal(Titles[i], form.Text);
                 }
             });
         }
@@ -72,11 +71,10 @@ namespace Tests
             Run(form =>
             {
                 Keys[] keys = { Keys.Left, Keys.Right, Keys.Up, Keys.Down, Keys.Enter };
-                string[] titles = { "X:-0.2 Y:1 Z:0", "X:0 Y:1 Z:0", "X:0 Y:1.2 Z:0", "X:0 Y:1 Z:0", "X:0 Y:1 Z:-0.2" };
                 for (int i = 0; i < keys.Length; i++)
                 {
                     ProgramRunner.PressKey(form, keys[i]);
-                    Assert.Equal(titles[i], form.Text);
+                    Assert.Equal(Titles[i], form.Text);
                 }
             });
         }
