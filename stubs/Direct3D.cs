@@ -84,7 +84,7 @@ namespace Microsoft.WindowsMobile.DirectX.Direct3D
 
         public void Clear(ClearFlags flags, Color color, float zdepth, int stencil)
         {
-            Size size = window.ClientSize;
+            Size size = new Size(Math.Max(window.ClientSize.Width, 1), Math.Max(window.ClientSize.Height, 1));
             if (frame == null || frame.Size != size)
             {
                 if (frame != null)
@@ -92,7 +92,7 @@ namespace Microsoft.WindowsMobile.DirectX.Direct3D
                     frameGraphics.Dispose();
                     frame.Dispose();
                 }
-                frame = new Bitmap(Math.Max(size.Width, 1), Math.Max(size.Height, 1));
+                frame = new Bitmap(size.Width, size.Height);
                 frameGraphics = Graphics.FromImage(frame);
             }
             frameGraphics.Clear(color);
