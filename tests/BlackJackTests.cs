@@ -136,10 +136,16 @@ namespace Tests
 			game.DoPlayerStay();
 			Assert.Equal(505, game.Pot);
 			Assert.Contains("ShowDealerBust", ui.Calls);
-			game = Deal(8, 7, 8, 11);
+			game = new BlackJackGame(ui, new CardShoe(new byte[] { 8, 7, 8, 11, 8, 7, 6, 5 }));
+			for (int raise = 0; raise < 60; raise++)
+				game.DoIncreaseBet();
+			game.DoStartHand();
 			game.DoPlayerStay();
-			Assert.Equal(495, game.Pot);
+			Assert.Equal(195, game.Pot);
 			Assert.Contains("ShowPlayerLoses", ui.Calls);
+			// The lost bet of 305 is more than is left, so the next hand stakes the rest of the pot.
+			game.DoStartHand();
+			Assert.Equal(0, game.Pot);
 			game = Deal(8, 7, 8, 7);
 			game.DoPlayerStay();
 			Assert.Equal(500, game.Pot);

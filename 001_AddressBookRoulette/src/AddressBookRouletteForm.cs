@@ -17,10 +17,7 @@ namespace AddressBookRoulette
         Sound clickSound;
         Sound winSound;
         OutlookSession outlook = new OutlookSession();
-        /// <summary>
-        /// The fixed seed makes every launch produce the same sequence of picks.
-        /// </summary>
-        Random rand = new Random(1);
+        Random rand = new Random();
         Contact contact = null;
         string message = "";
         List<Contact> contactsWithMobilesList = new List<Contact>();

@@ -187,9 +187,10 @@ namespace BlackJackBusinessObjects
 
 		private void DoLoseBet()
 		{
-			// don't need to do anything here, already took the money from the player at 
-			// the make bet stage.
-			// Bet will be reset at the next Bet Setting phase
+			// already took the money from the player at the make bet stage.
+			// The bet is capped at what is left in the pot, so the next hand can't stake more.
+			if (Bet > Pot)
+				Bet = (int)Pot;
 		}
 
 		/// <summary>
@@ -202,7 +203,7 @@ namespace BlackJackBusinessObjects
 		}
 
 		/// <summary>
-		/// The stake leaves the pot here, when the hand starts, so a loss needs no further change.
+		/// The stake leaves the pot here, when the hand starts, so a loss takes nothing more from it.
 		/// </summary>
 		private void DoPlaceBet()
 		{
