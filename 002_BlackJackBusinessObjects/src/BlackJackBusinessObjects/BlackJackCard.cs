@@ -22,7 +22,7 @@ namespace BlackJackBusinessObjects
 			{
 				// Remainder 12 is an ace scoring 11, 9 to 11 are face cards scoring 10, the rest
 				// score remainder plus 2, e.g. card 13 gives 0 and scores 2.
-				int cardValue = (int)cardNo % 13;
+				int cardValue = cardNo % 13;
 				int cardScore;
 				switch(cardValue)
 				{
@@ -51,7 +51,7 @@ namespace BlackJackBusinessObjects
 			// Compute the value of the card based on the card number (modulus 13, and switch)
 			// Compute the suit of the card based on the card number / 13
 
-			switch ( ((int)cardIn - 1) / 13 )
+			switch ( (cardIn - 1) / 13 )
 			{
 				case 0:
 					suitValue = "clubs";
@@ -67,7 +67,7 @@ namespace BlackJackBusinessObjects
 					break;
 			}
 
-			switch ((int)cardIn % 13 )
+			switch (cardIn % 13 )
 			{
 				case 0:
 				case 1:
@@ -79,7 +79,7 @@ namespace BlackJackBusinessObjects
 				case 7:
 				case 8:
 					// Remainders 0 to 8 name the cards 2 to 10.
-					valueValue = ((int)cardIn % 13 + 2).ToString();
+					valueValue = (cardIn % 13 + 2).ToString();
 					break;
 				case 9:
 					valueValue = "jack";
