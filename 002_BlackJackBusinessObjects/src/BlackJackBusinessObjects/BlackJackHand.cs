@@ -22,7 +22,7 @@ namespace BlackJackBusinessObjects
 
 			// Each ace counts 11 and drops to 1 only while the total is over 21, e.g. ace, ace, 9
 			// scores 21.
-			while (totalScore > 21 && numOfAces > 0)
+			while (totalScore > BlackJackModule.BLACKJACK_SCORE && numOfAces > 0)
 			{
 				totalScore -= 10;
 				numOfAces--;
