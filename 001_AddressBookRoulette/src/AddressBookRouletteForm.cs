@@ -47,7 +47,7 @@ namespace AddressBookRoulette
             // stays null, so Send does nothing.
             if (contactsWithMobilesList.Count == 0)
                 return null;
-            int pik=0;
+            int index=0;
             Contact c=null;
             // Each pause grows by a quarter, rounded down, so the spin slows: 20, 32, 47, 65 ms
             // and so on until it reaches 1000 ms.
@@ -56,8 +56,8 @@ namespace AddressBookRoulette
                 clickSound.Play();
                 System.Threading.Thread.Sleep(i);
                 delta += delta / 4;
-                pik = rand.Next(contactsWithMobilesList.Count);
-                c = contactsWithMobilesList[pik];
+                index = rand.Next(contactsWithMobilesList.Count);
+                c = contactsWithMobilesList[index];
                 contactLabel.Text = c.ToString();
                 // Sleep blocks the UI thread, so the label has to be repainted by hand to show
                 // each step.
@@ -69,19 +69,19 @@ namespace AddressBookRoulette
 
         private string pickMessage()
         {
-            int pik = 0;
+            int index = 0;
             for (int delta = 10, i = 20; i < 1000; i += delta)
             {
                 clickSound.Play();
                 System.Threading.Thread.Sleep(i);
                 delta += delta / 4;
-                pik = rand.Next(messages.Length);
-                messageLabel.Text = messages[pik];
+                index = rand.Next(messages.Length);
+                messageLabel.Text = messages[index];
                 messageLabel.Refresh();
             }
             winSound.Play();
             // The message returned is the last one shown.
-            return messages[pik];
+            return messages[index];
         }
 
         private void sendMessage()
