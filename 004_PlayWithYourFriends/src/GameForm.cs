@@ -151,7 +151,7 @@ namespace PlayWithYourFriends
                 new Microsoft.WindowsMobile.DirectX.Vector3(0.0f, 1.0f, 0.0f));
             device.Transform.Projection = Microsoft.WindowsMobile.DirectX.Matrix.PerspectiveFovLH(
                 (float)System.Math.PI / 4.0f,
-                (float)Width / (float)Height, 1f, 100f);
+                (float)Width / Height, 1f, 100f);
 
             vertices = new CustomVertex.PositionColored[3];
             vertices[0].X = 0.0f;
